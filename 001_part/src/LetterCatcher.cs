@@ -1,0 +1,41 @@
+using UnityEngine;
+
+/// <summary>
+/// Holds the first tile tagged "letter" that enters its trigger and keeps it pinned to the
+/// catcher's position from then on.
+/// </summary>
+[System.Serializable]
+public class LetterCatcher : MonoBehaviour
+{
+	int monkey;
+	GameObject plant;
+	public AudioClip tSound;
+	public virtual void OnTriggerEnter(Collider  other)
+	{
+		if ((((Component)other).tag == "letter"))
+		{
+			plant = ((Component)other).gameObject;
+			plant.transform.parent = ((Component)this).transform;
+			// Retagging stops the same tile from matching the "letter" check again on a later
+			// trigger entry.
+			plant.tag = "burning";
+			monkey = 1;
+			// Removes the catcher's first child when a tile is caught. There must be at least one
+			// child, or GetChild throws.
+			Object.Destroy(((Component)this.transform.GetChild(0)).gameObject);
+			AudioSource.PlayClipAtPoint(tSound, GameObject.FindGameObjectWithTag("MainCamera").transform.position, 0.5f);
+			((Component)other).GetComponent<Rigidbody>().useGravity = false;
+			((Component)other).GetComponent<Rigidbody>().velocity = new Vector3(0, 0, 0);
+			((Component)other).GetComponent<Collider>().isTrigger = true;
+			((Component)this).GetComponent<Renderer>().enabled = false;
+		}
+	}
+	public virtual void  Update()
+	{
+		// The flag is set only after plant is assigned, so plant is never read while still unset.
+		if (monkey == 1 && plant.transform.position != ((Component)this).transform.position)
+		{
+			plant.transform.position = ((Component)this).transform.position;
+		}
+	}
+}
