@@ -194,6 +194,13 @@ public partial class randLetter : MonoBehaviour {
 		randomLetter();
 		arm.transform.GetComponent<Animation>().Play("arm");
 	}
+	// Draws a new letter into every slot, shown on its Text and kept in its LetterComponent
+	public virtual void randomLetter(){
+		foreach (GameObject slot in LetObj) {
+			slot.GetComponent<LetterComponent> ().letter = LetterSelection ();
+			slot.GetComponent<Text> ().text = slot.GetComponent<LetterComponent> ().letter;
+		}
+	}
 	public virtual void menu(){
 		Application.LoadLevel ("Intro");
 	}
