@@ -28,14 +28,13 @@ public partial class randLetter : MonoBehaviour {
 	/// saved in "letters" and the next step in "nmbrAdder".
 	/// </summary>
 	public void NumberOfLetters(){
-		// A stored value outside 3..5, including the 0 returned for a missing key, matches no
-		// branch, so nothing changes and the cycle never starts.
-		if (PlayerPrefs.GetInt ("nmbrAdder") == 3) {
+		// A missing key starts the cycle at 3.
+		if (PlayerPrefs.GetInt ("nmbrAdder", 3) == 3) {
 			MultiplierText.GetComponent<Text> ().text = "3X";
 			PlayerPrefs.SetInt ("letters", 3);
 			LetObj [3].transform.parent.gameObject.SetActive (false);
 			LetObj [4].transform.parent.gameObject.SetActive (false);
-			PlayerPrefs.SetInt ("nmbrAdder", PlayerPrefs.GetInt ("nmbrAdder") + 1);
+			PlayerPrefs.SetInt ("nmbrAdder", PlayerPrefs.GetInt ("nmbrAdder", 3) + 1);
 		}
 		else if (PlayerPrefs.GetInt ("nmbrAdder") == 4) {
 			MultiplierText.GetComponent<Text> ().text = "4X";

@@ -50,7 +50,7 @@ public class testGPGMenu : MonoBehaviour
     }
     public void requestInter()
     {
-        
+        admob.RequestInterstitial();
     }
 	public void showInterstitial () {
 		// Reset so closedInter turns 1 only when an interstitial closes.
