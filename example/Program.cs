@@ -180,7 +180,11 @@ public static class Game
 	static GameObject Make(string name, GameObject parent = null, string tag = "Untagged")
 	{
 		var g = new GameObject(name) { tag = tag };
-		if (parent != null) g.transform.parent = parent.transform;
+		if (parent != null)
+		{
+			g.transform.parent = parent.transform;
+			g.transform.position = parent.transform.position;
+		}
 		return g;
 	}
 
