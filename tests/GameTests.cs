@@ -173,6 +173,12 @@ public class GameTests
 		Game.Do("click Machine ResetTheWords");
 		Assert.Equal("", PlayerPrefs.GetString("Wordz0"));
 		SetText("Word", "dog");
+		Game.Do("click Machine wordify");
+		Game.Do("click Machine reload");
+		SetText("Word", "cat");
+		Game.Do("click Machine wordify");
+		Assert.Equal("cat - 30", Text("RightWord"));
+		SetText("Word", "dog");
 		Game.Do("click Camera createWord");
 		Assert.Equal("dog", Game.Find("Camera").GetComponent<WordListDictionary>().wordToCheck);
 	}
@@ -190,6 +196,13 @@ public class GameTests
 		Assert.Equal(catcher.transform.position, tile.transform.position);
 		Assert.False(catcher.GetComponent<Renderer>().enabled);
 		Assert.DoesNotContain(lid, Engine.objects);
+		Game.Do("wait 1.1");
+		var second = Tiles().Single(t => t != tile);
+		second.transform.position = catcher.transform.position;
+		Game.Do("wait 1");
+		Assert.Contains(tile, Engine.objects);
+		Assert.Equal(catcher.transform, tile.transform.parent);
+		Assert.Equal("letter", second.tag);
 	}
 
 	[Fact]
@@ -202,6 +215,10 @@ public class GameTests
 		Assert.Equal(17, PlayerPrefs.GetInt("Coins"));
 		Game.Do("click Machine adCheck");
 		Assert.Equal(24, PlayerPrefs.GetInt("Coins"));
+		Game.Find("Interstitial").SetActive(false);
+		Game.Find("Interstitial").SetActive(true);
+		for (int i = 0; i < 7; i++) Game.Do("click Machine adCheck");
+		Assert.Equal(31, PlayerPrefs.GetInt("Coins"));
 	}
 
 	[Fact]

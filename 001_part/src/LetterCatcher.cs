@@ -12,7 +12,7 @@ public class LetterCatcher : MonoBehaviour
 	public AudioClip tSound;
 	public virtual void OnTriggerEnter(Collider  other)
 	{
-		if ((((Component)other).tag == "letter"))
+		if ((((Component)other).tag == "letter") && monkey == 0)
 		{
 			plant = ((Component)other).gameObject;
 			plant.transform.parent = ((Component)this).transform;

@@ -41,9 +41,8 @@ public class letter : MonoBehaviour
 	/// </summary>
 	public virtual string LetterSelection()
 	{
-		// The int overload returns 0 to 1429, stored as a float. Each band below is an open
-		// interval, so a value that equals a boundary, such as 171, matches no band and falls
-		// through to the final else.
+		// The int overload returns 0 to 1429, stored as a float. Each band below starts at its
+		// lower boundary, so every value matches exactly one band.
 		float pin = UnityEngine.Random.Range(0, 1430);
 		// This band covers 0 to 170, which is 171 of 1430 outcomes, about 12%.
 		if (pin < 171)
@@ -61,9 +60,9 @@ public class letter : MonoBehaviour
 		}
 		else
 		{
-			// This band covers 172 to 300, which is 129 outcomes, about 9%. Each later band gets a
+			// This band covers 171 to 300, which is 130 outcomes, about 9%. Each later band gets a
 			// narrower slice.
-			if ((pin > 171 && pin < 301))
+			if ((pin >= 171 && pin < 301))
 			{
 				letter target = this;
 				object entry = LetterArray[19];
@@ -76,7 +75,7 @@ public class letter : MonoBehaviour
 			}
 			else
 			{
-				if ((pin > 301 && pin < 417))
+				if ((pin >= 301 && pin < 417))
 				{
 					letter target = this;
 					object entry = LetterArray[0];
@@ -89,7 +88,7 @@ public class letter : MonoBehaviour
 				}
 				else
 				{
-					if ((pin > 417 && pin < 527))
+					if ((pin >= 417 && pin < 527))
 					{
 						letter target = this;
 						object entry = LetterArray[14];
@@ -102,7 +101,7 @@ public class letter : MonoBehaviour
 					}
 					else
 					{
-						if ((pin > 527 && pin < 631))
+						if ((pin >= 527 && pin < 631))
 						{
 							letter target = this;
 							object entry = LetterArray[8];
@@ -115,7 +114,7 @@ public class letter : MonoBehaviour
 						}
 						else
 						{
-							if ((pin > 631 && pin < 730))
+							if ((pin >= 631 && pin < 730))
 							{
 								letter target = this;
 								object entry = LetterArray[13];
@@ -128,7 +127,7 @@ public class letter : MonoBehaviour
 							}
 							else
 							{
-								if ((pin > 730 && pin < 820))
+								if ((pin >= 730 && pin < 820))
 								{
 									letter target = this;
 									object entry = LetterArray[18];
@@ -141,7 +140,7 @@ public class letter : MonoBehaviour
 								}
 								else
 								{
-									if ((pin > 820 && pin < 906))
+									if ((pin >= 820 && pin < 906))
 									{
 										letter target = this;
 										object entry = LetterArray[17];
@@ -154,7 +153,7 @@ public class letter : MonoBehaviour
 									}
 									else
 									{
-										if ((pin > 906 && pin < 990))
+										if ((pin >= 906 && pin < 990))
 										{
 											letter target = this;
 											object entry = LetterArray[7];
@@ -167,7 +166,7 @@ public class letter : MonoBehaviour
 										}
 										else
 										{
-											if ((pin > 990 && pin < 1051))
+											if ((pin >= 990 && pin < 1051))
 											{
 												letter target = this;
 												object entry = LetterArray[3];
@@ -180,7 +179,7 @@ public class letter : MonoBehaviour
 											}
 											else
 											{
-												if ((pin > 1051 && pin < 1108))
+												if ((pin >= 1051 && pin < 1108))
 												{
 													letter target = this;
 													object entry = LetterArray[11];
@@ -193,7 +192,7 @@ public class letter : MonoBehaviour
 												}
 												else
 												{
-													if ((pin > 1108 && pin < 1149))
+													if ((pin >= 1108 && pin < 1149))
 													{
 														letter target = this;
 														object entry = LetterArray[20];
@@ -206,7 +205,7 @@ public class letter : MonoBehaviour
 													}
 													else
 													{
-														if ((pin > 1149 && pin < 1188))
+														if ((pin >= 1149 && pin < 1188))
 														{
 															letter target = this;
 															object entry = LetterArray[2];
@@ -219,7 +218,7 @@ public class letter : MonoBehaviour
 														}
 														else
 														{
-															if ((pin > 1188 && pin < 1225))
+															if ((pin >= 1188 && pin < 1225))
 															{
 																letter target = this;
 																object entry = LetterArray[12];
@@ -232,7 +231,7 @@ public class letter : MonoBehaviour
 															}
 															else
 															{
-																if ((pin > 1225 && pin < 1258))
+																if ((pin >= 1225 && pin < 1258))
 																{
 																	letter target = this;
 																	object entry = LetterArray[5];
@@ -245,7 +244,7 @@ public class letter : MonoBehaviour
 																}
 																else
 																{
-																	if ((pin > 1258 && pin < 1288))
+																	if ((pin >= 1258 && pin < 1288))
 																	{
 																		letter target = this;
 																		object entry = LetterArray[24];
@@ -258,7 +257,7 @@ public class letter : MonoBehaviour
 																	}
 																	else
 																	{
-																		if ((pin > 1288 && pin < 1318))
+																		if ((pin >= 1288 && pin < 1318))
 																		{
 																			letter target = this;
 																			object entry = LetterArray[22];
@@ -271,7 +270,7 @@ public class letter : MonoBehaviour
 																		}
 																		else
 																		{
-																			if ((pin > 1318 && pin < 1347))
+																			if ((pin >= 1318 && pin < 1347))
 																			{
 																				letter target = this;
 																				object entry = LetterArray[6];
@@ -284,7 +283,7 @@ public class letter : MonoBehaviour
 																			}
 																			else
 																			{
-																				if ((pin > 1347 && pin < 1373))
+																				if ((pin >= 1347 && pin < 1373))
 																				{
 																					letter target = this;
 																					object entry = LetterArray[15];
@@ -297,7 +296,7 @@ public class letter : MonoBehaviour
 																				}
 																				else
 																				{
-																					if ((pin > 1373 && pin < 1394))
+																					if ((pin >= 1373 && pin < 1394))
 																					{
 																						letter target = this;
 																						object entry = LetterArray[1];
@@ -310,7 +309,7 @@ public class letter : MonoBehaviour
 																					}
 																					else
 																					{
-																						if ((pin > 1394 && pin < 1410))
+																						if ((pin >= 1394 && pin < 1410))
 																						{
 																							letter target = this;
 																							object entry = LetterArray[21];
@@ -323,7 +322,7 @@ public class letter : MonoBehaviour
 																						}
 																						else
 																						{
-																							if ((pin > 1410 && pin < 1420))
+																							if ((pin >= 1410 && pin < 1420))
 																							{
 																								letter target = this;
 																								object entry = LetterArray[10];
@@ -336,9 +335,9 @@ public class letter : MonoBehaviour
 																							}
 																							else
 																							{
-																								// This band matches only 1421 and 1422, so 2 of 1430
+																								// This band matches 1420 to 1422, so 3 of 1430
 																								// outcomes.
-																								if ((pin > 1420 && pin < 1423))
+																								if ((pin >= 1420 && pin < 1423))
 																								{
 																									letter target = this;
 																									object entry = LetterArray[23];
@@ -351,9 +350,9 @@ public class letter : MonoBehaviour
 																								}
 																								else
 																								{
-																									// Only 1424 falls strictly between 1423 and 1425, so
-																									// this is a single outcome.
-																									if ((pin > 1423 && pin < 1425))
+																									// This band matches 1423 and 1424, so 2 of 1430
+																									// outcomes.
+																									if ((pin >= 1423 && pin < 1425))
 																									{
 																										letter target = this;
 																										object entry = LetterArray[16];
@@ -366,8 +365,8 @@ public class letter : MonoBehaviour
 																									}
 																									else
 																									{
-																										// Only 1426 falls in this band, a single outcome.
-																										if ((pin > 1425 && pin < 1427))
+																										// This band matches 1425 and 1426, 2 outcomes.
+																										if ((pin >= 1425 && pin < 1427))
 																										{
 																											letter target = this;
 																											object entry = LetterArray[9];
@@ -380,9 +379,9 @@ public class letter : MonoBehaviour
 																										}
 																										else
 																										{
-																											// This band matches 1428 and 1429, the last values
+																											// This band matches 1427 to 1429, the last values
 																											// the roll can produce.
-																											if ((pin > 1427 && pin < 1430))
+																											if ((pin >= 1427 && pin < 1430))
 																											{
 																												letter target = this;
 																												object entry = LetterArray[25];
@@ -395,9 +394,8 @@ public class letter : MonoBehaviour
 																											}
 																											else
 																											{
-																												// Reached by every exact boundary value, such as
-																												// 171, 301 or 1427. It gives the same letter as the
-																												// 990 to 1051 band.
+																												// No roll reaches this; it gives the same letter as
+																												// the 990 to 1050 band.
 																												letter target = this;
 																												object entry = LetterArray[3];
 																												if (!(entry is string))

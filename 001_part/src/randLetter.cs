@@ -76,108 +76,108 @@ public partial class randLetter : MonoBehaviour {
 		string letter = string.Empty ;
 		
 		// Bands must stay in ascending order because each test assumes every lower band already
-		// failed. Boundary values such as 171 or 301 match no band and reach the final else.
+		// failed. Each band starts at its lower boundary, so no roll reaches the final else.
 		if(num < 171 )
 		{
 			letter = (string)LetterArray[4];
 			
-		} else if (num > 171 && num < 301)
+		} else if (num >= 171 && num < 301)
 		{
 			letter = (string)LetterArray[19];
 			
-		} else if (num > 301 && num < 417)
+		} else if (num >= 301 && num < 417)
 		{
 			letter = (string)LetterArray[0];
 			
-		} else if (num > 417 && num < 527)
+		} else if (num >= 417 && num < 527)
 		{
 			letter = (string)LetterArray[14];
 			
-		} else if (num > 527 && num < 631)
+		} else if (num >= 527 && num < 631)
 		{
 			letter = (string)LetterArray[8];
 			
-		} else if (num > 631 && num < 730)
+		} else if (num >= 631 && num < 730)
 		{
 			letter = (string)LetterArray[13];
 			
-		} else if (num > 730 && num < 820)
+		} else if (num >= 730 && num < 820)
 		{
 			letter = (string)LetterArray[18];
 			
-		} else if (num > 820 && num < 906)
+		} else if (num >= 820 && num < 906)
 		{
 			letter = (string)LetterArray[17];
 			
-		} else if (num > 906 && num < 990)
+		} else if (num >= 906 && num < 990)
 		{
 			letter = (string)LetterArray[7];
 			
-		} else if (num > 990 && num < 1051)
+		} else if (num >= 990 && num < 1051)
 		{
 			letter = (string)LetterArray[3];
 			
-		} else if (num > 1051 && num < 1108)
+		} else if (num >= 1051 && num < 1108)
 		{
 			letter = (string)LetterArray[11];
 			
-		} else if (num > 1108 && num < 1149)
+		} else if (num >= 1108 && num < 1149)
 		{
 			letter = (string)LetterArray[20];
 
-		} else if (num > 1149 && num < 1188)
+		} else if (num >= 1149 && num < 1188)
 		{
 			letter = (string)LetterArray[2];
 			
-		} else if (num > 1188 && num < 1225)
+		} else if (num >= 1188 && num < 1225)
 		{
 			letter = (string)LetterArray[12];
 			
-		} else if (num > 1225 && num < 1258)
+		} else if (num >= 1225 && num < 1258)
 		{
 			letter = (string)LetterArray[5];
 			
-		} else if (num > 1258 && num < 1288)
+		} else if (num >= 1258 && num < 1288)
 		{
 			letter = (string)LetterArray[24];
 			
-		} else if (num > 1288 && num < 1318)
+		} else if (num >= 1288 && num < 1318)
 		{
 			letter = (string)LetterArray[22];
 			
-		} else if (num > 1318 && num < 1347)
+		} else if (num >= 1318 && num < 1347)
 		{
 			letter = (string)LetterArray[6];
 			
-		} else if (num > 1347 && num < 1373)
+		} else if (num >= 1347 && num < 1373)
 		{
 			letter = (string)LetterArray[15];
 			
-		} else if (num > 1373 && num < 1394)
+		} else if (num >= 1373 && num < 1394)
 		{
 			letter = (string)LetterArray[1];
 			
-		} else if (num > 1394 && num < 1410)
+		} else if (num >= 1394 && num < 1410)
 		{
 			letter = (string)LetterArray[21];
 			
-		} else if (num > 1410 && num < 1420)
+		} else if (num >= 1410 && num < 1420)
 		{
 			letter = (string)LetterArray[10];
 			
-		} else if (num > 1420 && num < 1423)
+		} else if (num >= 1420 && num < 1423)
 		{
 			letter = (string)LetterArray[23];
 
-		} else if (num > 1423 && num < 1425)
+		} else if (num >= 1423 && num < 1425)
 		{
 			letter = (string)LetterArray[16];
 			
-		} else if (num > 1425 && num < 1427)
+		} else if (num >= 1425 && num < 1427)
 		{
 			letter = (string)LetterArray[9];
 
-		} else if (num > 1427 && num < 1430)
+		} else if (num >= 1427 && num < 1430)
 		{
 			letter = (string)LetterArray[25];
 			

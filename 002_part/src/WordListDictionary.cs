@@ -186,12 +186,13 @@ public class WordListDictionary : MonoBehaviour {
 	
 	public void ResetTheWords()
 	{
-		// Blanks stored words but keeps numberOfWords, so setTheWords still loads that many
-		// entries, as empty strings.
+		// Blanks stored words and the found words, and zeroes numberOfWords, so nothing loads back.
 		for (int i = 0; i < PlayerPrefs.GetInt("numberOfWords"); i++)
 		{
 			PlayerPrefs.SetString("Wordz"+i, string.Empty);
 		}
+		PlayerPrefs.SetInt("numberOfWords", 0);
+		wordMemoryArray.Clear();
 	}
 
 	public void addScoretoGPS(){

@@ -29,18 +29,25 @@ public class testGPGMenu : MonoBehaviour
     {
         // Each close adds 7 to saved Coins (a missing key reads 0), hides the object tagged black
         // and sets closedInter to 1.
-        AdMobPlugin.InterstitialClosed += () => {closedInter=1; PlayerPrefs.SetInt("Coins", PlayerPrefs.GetInt("Coins")+7); GameObject.FindGameObjectWithTag("black").SetActive(false); Debug.Log("InterstitialClosed"); };
-        AdMobPlugin.InterstitialFailedToLoad += () => { Debug.Log("InterstitialFailedToLoad"); };
-        AdMobPlugin.InterstitialLeftApplication += () => { Debug.Log("InterstitialLeftApplication"); };
-        AdMobPlugin.InterstitialOpened += () => { Debug.Log("InterstitialOpened"); };
+        AdMobPlugin.InterstitialClosed += HandleInterstitialClosed;
+        AdMobPlugin.InterstitialFailedToLoad += HandleInterstitialFailedToLoad;
+        AdMobPlugin.InterstitialLeftApplication += HandleInterstitialLeftApplication;
+        AdMobPlugin.InterstitialOpened += HandleInterstitialOpened;
         AdMobPlugin.InterstitialLoaded += HandleInterstitialLoaded;
     }
 
     void OnDisable()
     {
-      
+        AdMobPlugin.InterstitialClosed -= HandleInterstitialClosed;
+        AdMobPlugin.InterstitialFailedToLoad -= HandleInterstitialFailedToLoad;
+        AdMobPlugin.InterstitialLeftApplication -= HandleInterstitialLeftApplication;
+        AdMobPlugin.InterstitialOpened -= HandleInterstitialOpened;
         AdMobPlugin.InterstitialLoaded -= HandleInterstitialLoaded;
     }
+    void HandleInterstitialClosed() {closedInter=1; PlayerPrefs.SetInt("Coins", PlayerPrefs.GetInt("Coins")+7); GameObject.FindGameObjectWithTag("black").SetActive(false); Debug.Log("InterstitialClosed"); }
+    void HandleInterstitialFailedToLoad() { Debug.Log("InterstitialFailedToLoad"); }
+    void HandleInterstitialLeftApplication() { Debug.Log("InterstitialLeftApplication"); }
+    void HandleInterstitialOpened() { Debug.Log("InterstitialOpened"); }
     /// <summary>
     /// Every loaded interstitial is shown at once, so requesting one is enough to display it.
     /// </summary>
