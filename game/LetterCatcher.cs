@@ -7,19 +7,19 @@ using UnityEngine;
 [System.Serializable]
 public class LetterCatcher : MonoBehaviour
 {
-	int monkey;
-	GameObject plant;
+	int holding;
+	GameObject heldLetter;
 	public AudioClip tSound;
 	public virtual void OnTriggerEnter(Collider  other)
 	{
-		if ((((Component)other).tag == "letter") && monkey == 0)
+		if (other.tag == "letter" && holding == 0)
 		{
-			plant = ((Component)other).gameObject;
-			plant.transform.parent = ((Component)this).transform;
+			heldLetter = other.gameObject;
+			heldLetter.transform.parent = transform;
 			// Retagging stops the same tile from matching the "letter" check again on a later
 			// trigger entry.
-			plant.tag = "burning";
-			monkey = 1;
+			heldLetter.tag = "burning";
+			holding = 1;
 			// Removes the catcher's first child when a tile is caught. There must be at least one
 			// child, or GetChild throws.
 			Object.Destroy(((Component)this.transform.GetChild(0)).gameObject);
@@ -32,10 +32,10 @@ public class LetterCatcher : MonoBehaviour
 	}
 	public virtual void  Update()
 	{
-		// The flag is set only after plant is assigned, so plant is never read while still unset.
-		if (monkey == 1 && plant.transform.position != ((Component)this).transform.position)
+		// The flag is set only after heldLetter is assigned, so heldLetter is never read unset.
+		if (holding == 1 && heldLetter.transform.position != transform.position)
 		{
-			plant.transform.position = ((Component)this).transform.position;
+			heldLetter.transform.position = transform.position;
 		}
 	}
 }

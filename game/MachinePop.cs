@@ -23,8 +23,8 @@ public class MachinePop : MonoBehaviour
 	/// <summary>
 	/// Used as both the first delay and the repeat period of Pop, in seconds.
 	/// </summary>
-	int BoxesExist = 2;
-	int letteradder;
+	int popInterval = 2;
+	int letterSlot;
 	int randomSide;
 	int randomSideForce;
 	public GameObject playMenu;
@@ -45,7 +45,7 @@ public class MachinePop : MonoBehaviour
 		{
 			Boxestext.SetActive(true);
 			playMenu.SetActive(false);
-			InvokeRepeating("Pop", BoxesExist, BoxesExist);
+			InvokeRepeating("Pop", popInterval, popInterval);
 		}
 	}
 	/// <summary>
@@ -56,8 +56,8 @@ public class MachinePop : MonoBehaviour
 	{
 		// The int overload gives -7 to 6.
 		randomSide = Random.Range(-7, 7);
-		Letterz[letteradder] = (GameObject) Object.Instantiate(letterBox, new Vector3(randomSide, -10, 0), Quaternion.Euler(0, 0, 180));
-		Letterz[letteradder].transform.parent = letterObject.transform;
+		Letterz[letterSlot] = (GameObject) Object.Instantiate(letterBox, new Vector3(randomSide, -10, 0), Quaternion.Euler(0, 0, 180));
+		Letterz[letterSlot].transform.parent = letterObject.transform;
 		if (randomSide > 2)
 		{
 			// A spawn to the right of x = 2 is pushed left by -7 to -3.
@@ -72,13 +72,13 @@ public class MachinePop : MonoBehaviour
 		{
 			randomSideForce = 0;
 		}
-		((Rigidbody) Letterz[letteradder].GetComponent(typeof(Rigidbody))).AddForce(randomSideForce, 17, 0, UnityEngine.ForceMode.Impulse);
+		((Rigidbody) Letterz[letterSlot].GetComponent(typeof(Rigidbody))).AddForce(randomSideForce, 17, 0, UnityEngine.ForceMode.Impulse);
 		// Letterz is reused as a ring of three slots, so it needs at least three elements. A
 		// fourth tile overwrites slot 0's reference without destroying that tile.
-		letteradder++;
-		if (letteradder == 3)
+		letterSlot++;
+		if (letterSlot == 3)
 		{
-			letteradder = 0;
+			letterSlot = 0;
 		}
 	}
 	public virtual void wordify()

@@ -159,14 +159,14 @@ public class WordListDictionary : MonoBehaviour {
 	public void writeOutTheWords()
 	{
         string totalWords = " ";
-		int innumber = 0;
+		int wordIndex = 0;
 		
 		foreach (string remembered_word in wordMemoryArray) 
 		{
             if(remembered_word != string.Empty) totalWords = totalWords + remembered_word + ",";
             // Keys Wordz0..WordzN-1 are rewritten in list order, and numberOfWords is set to the
             // count, so setTheWords reads back the same list.
-            PlayerPrefs.SetString("Wordz"+innumber, remembered_word); innumber += 1;
+            PlayerPrefs.SetString("Wordz"+wordIndex, remembered_word); wordIndex += 1;
 			// Updated only inside the loop, so an empty list leaves the label unchanged.
 			listofWords.GetComponent<Text>().text = totalWords + " ";
 		}

@@ -13,14 +13,14 @@ public class letter : MonoBehaviour
 	public Texture[] LetterBox;
 	public Array LetterArray = new Array();
 	string pinLetter = string.Empty;
-	float ch;
+	float mouseHeld;
 	public AudioClip boardSound;
 	public AudioClip coinSound;
 	public float volume;
 	public GameObject tile1;
 	public GameObject tile2;
 	public GameObject coin;
-	int monkeyDone;
+	int sliced;
 	public List<Color> colorsList = new List<Color>();
 	/// <summary>
 	/// Only a tile still holding the default "a" rolls a letter, so a letter set before Start is
@@ -437,18 +437,18 @@ public class letter : MonoBehaviour
 		return pinLetter;
 	}
 	/// <summary>
-	/// ch records whether the primary button is held, so a trigger hit only counts as a slice
+	/// mouseHeld records whether the primary button is held, so a trigger hit only counts as a slice
 	/// during a drag.
 	/// </summary>
 	public virtual void  Update()
 	{
 		if (Input.GetMouseButton(0))
 		{
-			ch = 1;
+			mouseHeld = 1;
 		}
 		if (Input.GetMouseButtonUp(0))
 		{
-			ch = 0;
+			mouseHeld = 0;
 		}
 		// Tiles spawn at y = -10. The strict less-than lets a fresh tile survive until it falls
 		// back below its spawn height.
@@ -461,11 +461,11 @@ public class letter : MonoBehaviour
 	{
 		// "ball" is taken to be the cursor object moved by Ninja. Contact without the button held
 		// does nothing.
-		if ((ch == 1 && ((Component)other).tag == "ball"))
+		if (mouseHeld == 1 && other.tag == "ball")
 		{
-			// monkeyDone makes each tile add its letter and roll for a coin only once, even if the
+			// sliced makes each tile add its letter and roll for a coin only once, even if the
 			// trigger fires again.
-			if (monkeyDone == 0)
+			if (sliced == 0)
 			{
 				((UnityEngine.UI.Text) GameObject.FindGameObjectWithTag("Finish").GetComponent(typeof(UnityEngine.UI.Text))).text = Boo.Lang.Runtime.RuntimeServices.op_Addition(((UnityEngine.UI.Text) GameObject.FindGameObjectWithTag("Finish").GetComponent(typeof(UnityEngine.UI.Text))).text, currentLetter);
 				// Random.value lies in 0 to 1, so a coin drops on about 10% of slices.
@@ -477,7 +477,7 @@ public class letter : MonoBehaviour
 					PlayerPrefs.SetInt("Coins", (PlayerPrefs.GetInt("Coins") + 1));
 					AudioSource.PlayClipAtPoint(coinSound, ((Component)this).transform.position, 1);
 				}
-				monkeyDone = 1;
+				sliced = 1;
 			}
 			((Component)this).GetComponent<Renderer>().enabled = false;
 			((Component)this).gameObject.GetComponent<Rigidbody>().isKinematic = false;

@@ -214,9 +214,9 @@ public partial class randLetter : MonoBehaviour {
 		else if (GameObject.FindGameObjectWithTag ("MainCamera").GetComponent<WordListDictionary> ().colorKick == 1)
 			colorNow = Color.green;
 		respawns = GameObject.FindGameObjectsWithTag("colorlvl");
-		foreach (GameObject ua in respawns)
+		foreach (GameObject coloredObject in respawns)
 		{
-			ua.GetComponent<Image>().color = colorNow;
+			coloredObject.GetComponent<Image>().color = colorNow;
 		}
 		secondWheel ();
 
