@@ -22,12 +22,12 @@ public class LetterCatcher : MonoBehaviour
 			holding = 1;
 			// Removes the catcher's first child when a tile is caught. There must be at least one
 			// child, or GetChild throws.
-			Object.Destroy(((Component)this.transform.GetChild(0)).gameObject);
+			Object.Destroy(transform.GetChild(0).gameObject);
 			AudioSource.PlayClipAtPoint(tSound, GameObject.FindGameObjectWithTag("MainCamera").transform.position, 0.5f);
-			((Component)other).GetComponent<Rigidbody>().useGravity = false;
-			((Component)other).GetComponent<Rigidbody>().velocity = new Vector3(0, 0, 0);
-			((Component)other).GetComponent<Collider>().isTrigger = true;
-			((Component)this).GetComponent<Renderer>().enabled = false;
+			other.GetComponent<Rigidbody>().useGravity = false;
+			other.GetComponent<Rigidbody>().velocity = new Vector3(0, 0, 0);
+			other.GetComponent<Collider>().isTrigger = true;
+			GetComponent<Renderer>().enabled = false;
 		}
 	}
 	public virtual void  Update()

@@ -82,16 +82,13 @@ public class MachinePop : MonoBehaviour
 		}
 	}
 	public virtual void wordify()
-	{{
-			// The word text is lowercased before the dictionary check and cleared afterward, so
-			// each submission starts from an empty word.
-			string finalWord = ((UnityEngine.UI.Text) GameObject.FindGameObjectWithTag("Finish").GetComponent(typeof(UnityEngine.UI.Text))).text;
-			string lowercaseWord = finalWord.ToLower();
-			finalWord = lowercaseWord;
-			((WordListDictionary) ((Component)this).GetComponent(typeof(WordListDictionary))).wordToCheck = finalWord;
-			((WordListDictionary) ((Component)this).GetComponent(typeof(WordListDictionary))).check();
-			((UnityEngine.UI.Text) GameObject.FindGameObjectWithTag("Finish").GetComponent(typeof(UnityEngine.UI.Text))).text = string.Empty;
-		}
+	{
+		// The word text is lowercased before the dictionary check and cleared afterward, so
+		// each submission starts from an empty word.
+		string finalWord = ((UnityEngine.UI.Text) GameObject.FindGameObjectWithTag("Finish").GetComponent(typeof(UnityEngine.UI.Text))).text.ToLower();
+		((WordListDictionary) GetComponent(typeof(WordListDictionary))).wordToCheck = finalWord;
+		((WordListDictionary) GetComponent(typeof(WordListDictionary))).check();
+		((UnityEngine.UI.Text) GameObject.FindGameObjectWithTag("Finish").GetComponent(typeof(UnityEngine.UI.Text))).text = string.Empty;
 	}
 	public virtual void rategame()
 	{
@@ -109,9 +106,7 @@ public class MachinePop : MonoBehaviour
 	}
 	public virtual void QuitGame()
 	{
-		{
-			Application.Quit();
-		}
+		Application.Quit();
 	}
 	public virtual void Pause()
 	{

@@ -25,11 +25,11 @@ public class Ninja : MonoBehaviour
 		ray = Camera.main.ScreenPointToRay(Input.mousePosition);
 		// Casts from the camera position along the pointer ray, up to 20 units. If several
 		// "screen" colliders are hit, the last one in the array wins.
-		hits = Physics.RaycastAll(((Component) Camera.main).transform.position, ray.direction, 20);
+		hits = Physics.RaycastAll(Camera.main.transform.position, ray.direction, 20);
 		for (var i = 0; (i < hits.Length); i++)
 		{
 			hit = hits[i];
-			if (((Component)hit.collider).tag == "screen")
+			if (hit.collider.tag == "screen")
 			{
 				mouse.transform.position = hit.point;
 			}

@@ -63,9 +63,6 @@ public class WordListDictionary : MonoBehaviour {
     // Check the word
     public void check()
     {
-        int score = 0;
-        checkWord(wordToCheck);
-
         // If word checks is good then yay!
         if (checkWord(wordToCheck))
         {
