@@ -107,6 +107,7 @@ public class GameTests
 	public void DraggingAcrossATileAppendsItsLetterOnce()
 	{
 		var tile = FirstTile();
+		Game.Find("Catcher").SetActive(false);
 		var ball = Game.Find("Ball");
 		ball.transform.position = tile.transform.position;
 		Game.Do("release");
